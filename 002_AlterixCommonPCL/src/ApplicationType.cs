@@ -15,6 +15,10 @@ namespace Alterix.Common.PCL
         Fetal = 1,
         Preterm = 2,
         VeryPreterm = 4,
-        NewBorn = 8
+        NewBorn = 8,
+        /// <summary>
+        /// Every type together.
+        /// </summary>
+        All = Fetal | Preterm | VeryPreterm | NewBorn
     }
 }

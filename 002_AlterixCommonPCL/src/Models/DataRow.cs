@@ -37,13 +37,13 @@ namespace Alterix.Common.PCL.Models
 
         /// <summary>
         /// The match ignores case, so "male" and "MALE" both count as Male; a null or any other
-        /// text gives Unknown.
+        /// text gives NotSet.
         /// </summary>
         public Gender Gender => "Male".Equals(Sex, StringComparison.OrdinalIgnoreCase)
                                     ? Gender.Male
                                     : "Female".Equals(Sex, StringComparison.OrdinalIgnoreCase)
                                         ? Gender.Female
-                                        : Gender.Unknown;
+                                        : Gender.NotSet;
 
         /// <summary>
         /// Converts week plus day into fractional weeks, e.g. 38 weeks 3 days gives (266 + 3) / 7 =

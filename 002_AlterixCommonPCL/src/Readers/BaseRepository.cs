@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using CsvHelper;
 using CsvHelper.Configuration;
+using CsvConfiguration = CsvHelper.Configuration.Configuration;
 using Alterix.Common.PCL.Math;
 using Alterix.Common.PCL.Models.Mappers;
 using Alterix.Common.PCL.Models;
@@ -29,7 +30,7 @@ namespace Alterix.Common.PCL.Readers
         {
             CsvConfiguration = new CsvConfiguration
             {
-                IsHeaderCaseSensitive = false,
+                PrepareHeaderForMatch = header => header.ToLowerInvariant(),
                 IgnoreBlankLines = true,
                 Delimiter = ",",
                 CultureInfo = CultureInfo.InvariantCulture,

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Alterix.Common.PCL.Models;
 using Alterix.Common.PCL.Math;
+using ZScore = Alterix.Common.PCL.Models.ZScore;
 
 namespace Alterix.Common.PCL.Readers
 {

@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using Alterix.Common.PCL.Math;
+using ZScore = Alterix.Common.PCL.Models.ZScore;
 using Alterix.Common.PCL.Models;
 
 #endregion

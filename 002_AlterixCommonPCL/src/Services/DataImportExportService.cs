@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using CsvHelper;
 using CsvHelper.Configuration;
+using CsvConfiguration = CsvHelper.Configuration.Configuration;
 using Alterix.Common.PCL.Models;
 using Alterix.Common.PCL.Models.Mappers;
 using PCLStorage;
@@ -31,7 +32,7 @@ namespace Alterix.Common.PCL.Services
             _csvConfiguration = new CsvConfiguration
             {
                 // Ignore case when reading properties from headers.
-                IsHeaderCaseSensitive = false,
+                PrepareHeaderForMatch = header => header.ToLowerInvariant(),
 
                 // Use these settings when reading/writing.
                 Delimiter = ",",
@@ -87,11 +88,13 @@ namespace Alterix.Common.PCL.Services
                 {
                     var id = 0;
                     var predefineSex = string.Empty;
+                    csv.Read();
+                    csv.ReadHeader();
                     while (csv.Read())
                     {
                         // With the wrong delimiter, the header row splits into fewer than two
                         // fields. Throwing here makes the caller retry with the other delimiter.
-                        if (csv.FieldHeaders.Length < 2)
+                        if (csv.Context.HeaderRecord.Length < 2)
                         {
                             throw new InvalidDataException();
                         }

@@ -5,7 +5,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// <summary>
     /// Map a row of data to its fields.
     /// </summary>
-    public sealed class DataRowMapper : CsvClassMap<DataRow>
+    public sealed class DataRowMapper : ClassMap<DataRow>
     {
         public DataRowMapper()
         {

@@ -5,7 +5,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// <summary>
     /// Map the standard measure table.
     /// </summary>
-    public sealed class StandardMeasureMapper : CsvClassMap<StandardMeasure>
+    public sealed class StandardMeasureMapper : ClassMap<StandardMeasure>
     {
         public StandardMeasureMapper()
         {

@@ -6,7 +6,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// Maps CSV header names onto StandardParameter; headers match without regard to case because
     /// of the shared configuration in BaseRepository.
     /// </summary>
-    public sealed class StandardParameterMapper : CsvClassMap<StandardParameter>
+    public sealed class StandardParameterMapper : ClassMap<StandardParameter>
     {
         public StandardParameterMapper()
         {

@@ -6,7 +6,7 @@ namespace Alterix.Common.PCL.Models.Mappers
     /// Maps the z-score CSV columns, whose headers are the bare numbers "-3" to "3", onto named
     /// properties.
     /// </summary>
-    public sealed class ZScoreMapper : CsvClassMap<ZScore>
+    public sealed class ZScoreMapper : ClassMap<ZScore>
     {
         public ZScoreMapper()
         {
