@@ -86,13 +86,13 @@ namespace Dravelio
             // "html/About_fetal" followed by the language postfix.
             string page = "html/About";
             // Fetal standard
-            if (AppDelegate.APPLICATION_TYPE == ApplicationType.FETAL)
+            if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
             {
                 page += "_fetal" + LanguageHelper.Postfix;
             }
 
             // Preterm
-            else if (AppDelegate.APPLICATION_TYPE == ApplicationType.PRET)
+            else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm)
             {
                 page += "_preterm" + LanguageHelper.Postfix;
             }

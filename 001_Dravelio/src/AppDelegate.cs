@@ -17,7 +17,7 @@ namespace Dravelio
 		/// Picks which growth standard the whole app runs against; window title, labels and
 		/// computations all read this static.
 		/// </summary>
-		public static ApplicationType APPLICATION_TYPE = ApplicationType.PRETERM;
+		public static ApplicationType APPLICATION_TYPE = ApplicationType.Preterm;
 
 		public override void DidFinishLaunching (NSNotification notification)
 		{

@@ -5,7 +5,6 @@ using Foundation;
 using AppKit;
 using CoreGraphics;
 using ObjCRuntime;
-using Alterix.API;
 
 namespace Dravelio
 {
@@ -99,7 +98,7 @@ namespace Dravelio
             UpdateLabels ();
 
             //subscribe for language change notification 
-            NSNotificationCenter.DefaultCenter.AddObserver ((NSString)"com.velrevel.oxford.Nortatro-osx.languageChanged", AppLanguageChanged);
+            NSNotificationCenter.DefaultCenter.AddObserver ((NSString)"com.b-i.oxford.Nortatro-osx.languageChanged", AppLanguageChanged);
     	}
 
         private void AppLanguageChanged(NSNotification obj){
@@ -231,8 +230,7 @@ namespace Dravelio
         }
 
         /// <summary>
-        /// Reads the file size from disk, so the path must point to an existing file when this
-        /// runs.
+        /// Reads the file size from disk; a path with no file (an invalid one) counts as 0 KB.
         /// </summary>
         private void FillFileInfo(string filePath){
             this.filePathLabel.StringValue = filePath;
@@ -242,7 +240,7 @@ namespace Dravelio
             string date = string.Format ("Imported {0}", now.ToString ());
 
             //format and set file info
-            long fileSizeInByte = (long) NSFileManager.DefaultManager.GetAttributes (filePath).Size;
+            long fileSizeInByte = (long) (NSFileManager.DefaultManager.GetAttributes (filePath)?.Size ?? 0);
             // Divides by 1000 with integer division, so 1999 bytes shows as 1 KB and files under
             // 1000 bytes as 0 KB.
             this.fileInfoLabel.StringValue = "(" + (fileSizeInByte / 1000) + " KB, " + date + ")";

@@ -3,14 +3,13 @@ using AppKit;
 using CoreGraphics;
 using Foundation;
 using Alterix.Common.PCL;
-using Alterix.Common.PCL.Model;
 using Alterix.Common.PCL.Models;
 using Alterix.Common.PCL.Models.Mappers;
 using Alterix.Common.PCL.Services;
 using CsvHelper;
 using CsvHelper.Configuration;
+using CsvConfiguration = CsvHelper.Configuration.Configuration;
 using System.Collections.Generic;
-using Alterix.Reporting.Services;
 using System.Linq;
 
 namespace Dravelio
@@ -174,7 +173,7 @@ namespace Dravelio
 			tableView.WeakDataSource = this;
 			// Only the columns of the active application type get a custom header and width. Any
 			// other type keeps the nib's default headers.
-			if (AppDelegate.APPLICATION_TYPE == ApplicationType.ga_i21)
+			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm)
 			{
 				// FindTableColumn returns null when the nib has no column with this identifier,
 				// and the chained property access then throws.
@@ -203,7 +202,7 @@ namespace Dravelio
 				tableView.FindTableColumn(HEAD_CENTILE).HeaderCell = new CustomTableHeaderCell(HEAD_CENTILE);
 				tableView.FindTableColumn(HEAD_CENTILE).Width = 45;
 			}
-			else if (AppDelegate.APPLICATION_TYPE == ApplicationType.fn_i21)
+			else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
 			{
 				tableView.FindTableColumn(ID).HeaderCell = new CustomTableHeaderCell(ID);
 				tableView.FindTableColumn(ID).Width = 30;
@@ -247,7 +246,7 @@ namespace Dravelio
 
 			// The observer re-renders translated text when the language changes. The header cells
 			// call LanguageHelper on every draw, so reloading the table is enough to update them.
-			NSNotificationCenter.DefaultCenter.AddObserver((NSString)"com.b-i.dorlezo.Nortatro-osx.languageChanged", AppLanguageChanged);
+			NSNotificationCenter.DefaultCenter.AddObserver((NSString)"com.b-i.oxford.Nortatro-osx.languageChanged", AppLanguageChanged);
 		}
 
 		void AppLanguageChanged(NSNotification obj)
@@ -288,14 +287,14 @@ namespace Dravelio
 			// bold text.
 			bool hasErrors = false;
 			int overallErrors = 0;
-			if (AppDelegate.APPLICATION_TYPE == ApplicationType.fn_i21)
+			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
 			{
 				// One row can add up to 5 here, once for each measurement it flags. For example,
 				// two rows that each miss femur and head give 4.
 				overallErrors = this._batchResultRows.Count(r => r.HasOccipitofrontalDiameterError) + this._batchResultRows.Count(r => r.HasAbdominalCircumferenceError) + this._batchResultRows.Count(r => r.HasFemurLengthError) + this._batchResultRows.Count(r => r.HasHeadCircumferenceError) + this._batchResultRows.Count(r => r.HasBiparietalDiameterError);
 			}
 
-			if (AppDelegate.APPLICATION_TYPE == ApplicationType.ga_i21)
+			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm)
 			{
 				// With ga_i21, only weight, length and head circumference errors count, at up to 3
 				// per row.
@@ -486,7 +485,7 @@ namespace Dravelio
 				// every locale, so numbers never clash with the delimiter.
 				var _csvConfiguration = new CsvConfiguration()
 				{
-					IsHeaderCaseSensitive = false,
+					PrepareHeaderForMatch = header => header.ToLowerInvariant(),
 					Delimiter = ",",
 					CultureInfo = System.Globalization.CultureInfo.InvariantCulture
 				};
@@ -494,7 +493,7 @@ namespace Dravelio
 				// DataRowMapper and the type-specific row mapper are both registered on the same
 				// configuration. The type-specific map decides the BatchResultRow columns.
 				_csvConfiguration.RegisterClassMap<DataRowMapper>();
-				if(AppDelegate.APPLICATION_TYPE == ApplicationType.fn_i21)
+				if(AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
 				{
 					_csvConfiguration.RegisterClassMap<FetalBatchResultRowMapper>();
 				}
@@ -529,7 +528,7 @@ namespace Dravelio
 
 				int totalCount = this._batchResultRows.Count();
 				int overallErrors = 0;
-				if (AppDelegate.APPLICATION_TYPE == ApplicationType.fn_i21)
+				if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
 				{
 					// Errors are counted per measurement, not per row, as in WillDisplayCell. The
 					// label can therefore show more errors than there are entries.
@@ -564,7 +563,7 @@ namespace Dravelio
 
 				}
 
-				if (AppDelegate.APPLICATION_TYPE == ApplicationType.ga_i21)
+				if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm)
 				{
 					overallErrors = this._batchResultRows.Count(r => r.HasWeightError) + this._batchResultRows.Count(r => r.HasLengthError) + this._batchResultRows.Count(r => r.HasHeadCircumferenceError);
 

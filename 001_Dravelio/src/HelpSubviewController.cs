@@ -83,13 +83,13 @@ namespace Dravelio
             // "html/Help_preterm" followed by the language postfix.
             string page = "html/Help";
             // Fetal standard
-            if (AppDelegate.APPLICATION_TYPE == ApplicationType.FETAL)
+            if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
             {
                 page += "_fetal" + LanguageHelper.Postfix;
             }
 
             // Preterm
-            else if (AppDelegate.APPLICATION_TYPE == ApplicationType.PRET)
+            else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm)
             {
                 page += "_preterm" + LanguageHelper.Postfix;
             }

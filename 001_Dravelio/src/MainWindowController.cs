@@ -55,9 +55,9 @@ namespace Dravelio
 			// the lookup result directly.
 			var shortVersionString = NSBundle.MainBundle.ObjectForInfoDictionary ("CFBundleShortVersionString").ToString ();
 			var windowTitle = "International Standards for Size at Birth (v" + shortVersionString + ")";
-			if (AppDelegate.APPLICATION_TYPE == ApplicationType.FETAL) {
+			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				windowTitle = "International Standards for Fetal Growth (v" + shortVersionString + ")";
-			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.PRETERM) {
+			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				windowTitle = "International Postnatal Growth Standards for Preterm Infants (v" + shortVersionString + ")";
 			}
 			Window.Title = windowTitle;
@@ -153,11 +153,11 @@ namespace Dravelio
 			this.Window.Toolbar.Items [1].Label = LanguageHelper.GetTranslation ("MENU_LANGUAGE");
 			this.Window.Toolbar.Items [2].Label = LanguageHelper.GetTranslation ("MENU_HELP");
 				
-			if (AppDelegate.APPLICATION_TYPE == ApplicationType.FETAL) {
+			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				// The ordinal suffix "st" is appended untranslated between the two translated
 				// parts.
 				this.topLeftLabel.StringValue = LanguageHelper.GetTranslation ("HOME_ABOUT_COMPARE_FETAL_WINDOW_PART1") + "st " + LanguageHelper.GetTranslation ("HOME_ABOUT_COMPARE_FETAL_WINDOW_PART2");
-			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.PRETERM) {
+			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				this.topLeftLabel.StringValue = LanguageHelper.GetTranslation ("HOME_ABOUT_COMPARE_PRETERM_WINDOW_PART1") + "st " + LanguageHelper.GetTranslation ("HOME_ABOUT_COMPARE_PRETERM_WINDOW_PART2");
 			} else { //SGA
 				this.topLeftLabel.StringValue = StringExtensions.GetTranslation ("HOME_ABOUT_COMPARE");
@@ -218,12 +218,12 @@ namespace Dravelio
 
 			// The report service, compute services and repository are all fixed to the preterm
 			// type here, whatever APPLICATION_TYPE is set to.
-			ReportingService reportingService = new ReportingService (LanguageHelper.Bundle, ApplicationType.PRETERM);
+			ReportingService reportingService = new ReportingService (LanguageHelper.Bundle, ApplicationType.Preterm);
 
-			List<BatchResultRow> batchResultRows = data.Select (item => serviceProvider.GetComputeService(item.GestationalWeek, ApplicationType.PRETERM).Compute(item)).ToList ();
-			List<GraphType> graphTypes = new List<GraphType> {GraphType.WEIGHT, GraphType.HEIGHT, GraphType.HEADCIRC};
+			List<BatchResultRow> batchResultRows = data.Select (item => serviceProvider.GetComputeService(item.GestationalWeek, ApplicationType.Preterm).Compute(item)).ToList ();
+			List<GraphType> graphTypes = new List<GraphType> {GraphType.Weight, GraphType.Length, GraphType.HeadCircumference};
 
-			IRepository repository = repositoryProvider.GetRepository (ApplicationType.PRETERM).Item2;
+			IRepository repository = repositoryProvider.GetRepository (ApplicationType.Preterm).Item2;
 
 			reportingService.RawExport (gender, batchResultRows, graphTypes, repository);
 		}
@@ -257,9 +257,9 @@ namespace Dravelio
 
 						if (dataRow.IsValid) {
 
-							// Outside fetal mode a row with Gender.Various cannot be computed, so
+							// Outside fetal mode a row with Gender.NotSet cannot be computed, so
 							// it gets an empty result.
-							if (AppDelegate.APPLICATION_TYPE != ApplicationType.FETAL && dataRow.Gender == Gender.Various) {
+							if (AppDelegate.APPLICATION_TYPE != ApplicationType.Fetal && dataRow.Gender == Gender.NotSet) {
 								resultDataRows.Add (new BatchResultRow());
 								continue;
 							}

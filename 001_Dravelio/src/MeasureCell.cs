@@ -177,7 +177,7 @@ namespace Dravelio
 				this.labelBiparietalDiameter.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_BPD");
 				this.labelAbdominalCircumference.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_AC");
 				this.labelOccipitofrontalCircumference.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_OFD");
-			}else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Newborn) {
+			}else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				this.labelHeadCircumference.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_HC");
 				this.labelWeight.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_WEIGHT");
 				this.labelLength.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_LENGTH");
@@ -220,7 +220,7 @@ namespace Dravelio
 				if (this.dataRow.OccipitofrontalDiameter.HasValue) {
 					this.txtOccipitofrontalCircumference.DoubleValue = (double)this.dataRow.OccipitofrontalDiameter.Value;
 				}
-			}else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Newborn) {
+			}else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				if (this.dataRow.Length.HasValue) {
 					this.txtLength.DoubleValue = (double)this.dataRow.Length.Value;
 				}

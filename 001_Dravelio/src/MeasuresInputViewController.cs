@@ -95,7 +95,7 @@ namespace Dravelio
 		{
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				return 14;
-			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Newborn) {
+			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				return 27;
 			} else {
 				return 0;
@@ -111,7 +111,7 @@ namespace Dravelio
 		{
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				return 27;
-			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Newborn) {
+			} else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				return 64;
 			} else {
 				return 1;
@@ -203,7 +203,7 @@ namespace Dravelio
 				this.measurements.Add (dataRowfetal);
 			}
 
-			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Newborn) {
+			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				
 				if (this.sexSegmentedControl.SelectedSegment == 0) {
 					this.measurements.Add (dataRow);

@@ -91,7 +91,7 @@ namespace Alterix.Reporting
         /// Builds a chart with one point per row and the axis titled in PMA. Y limits come from the
         /// application type.
         /// </summary>
-        public PlotModel Build(Gender gender, GraphType type, List<BatchResultRow> data, bool isZScore, IRepository repository, EventHandler<OxyMouseDownEventArgs> handler  )
+        public PlotModel Build(Gender gender, GraphType type, List<BatchResultRow> data, bool isZScore, IRepository repository, EventHandler<OxyMouseDownEventArgs> handler = null)
         {
             var model = new PlotModel { PlotAreaBorderThickness = new OxyThickness(0), TitleFont = "Arial", TitleFontSize = 15, IsLegendVisible = false};
 
@@ -127,7 +127,7 @@ namespace Alterix.Reporting
                 case GraphType.HeadCircumference:
                     // The Postnatal build uses its own head circumference label; every other
                     // application type shares the same one.
-                    return _applicationType == ApplicationType.Postnatal ? _translations.LocalizedString("MANUAL_ENTRY_FHC_GRAPH", null) : _translations.LocalizedString("MANUAL_ENTRY_HC_GRAPH",null);
+                    return _applicationType == ApplicationType.Preterm ? _translations.LocalizedString("MANUAL_ENTRY_FHC_GRAPH", null) : _translations.LocalizedString("MANUAL_ENTRY_HC_GRAPH",null);
                 case GraphType.BiparietalDiameter:
                     return _translations.LocalizedString("MANUAL_ENTRY_BPD_GRAPH", null);
                 case GraphType.OccipitofrontalDiameter:
@@ -145,7 +145,7 @@ namespace Alterix.Reporting
         {
             // Fixed Y ranges only apply to PNC. Any other application type returns NaN, which
             // leaves OxyPlot to scale the axis from the data and padding.
-            if (_applicationType == ApplicationType.PNC)
+            if (_applicationType == ApplicationType.Preterm)
             {
                 switch (graphType)
                  {
@@ -168,7 +168,7 @@ namespace Alterix.Reporting
 
         private double GetYAxisMax(GraphType graphType)
         {
-            if (_applicationType == ApplicationType.PNC)
+            if (_applicationType == ApplicationType.Preterm)
             {
                 switch (graphType)
                 {
@@ -378,7 +378,7 @@ namespace Alterix.Reporting
             // Each reference row holds one value per curve in Data. Index 0 is the lowest curve
             // and 6 the highest, so Data needs seven entries even when the 5th and 95th curves are
             // left out.
-            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, row.Data[dataIndex])));
+            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, (double)row.Data[dataIndex])));
             return series;
         }
 
@@ -394,77 +394,77 @@ namespace Alterix.Reporting
                 LineLegendPosition = LineLegendPosition.End,
                 TrackerFormatString = "{0} " + System.Environment.NewLine + _translations.LocalizedString(resourceKey, null) + ": {2} " + System.Environment.NewLine + "{3}: {4} "
             };
-            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, row.Data[dataIndex])));
+            series.Points.AddRange(values.Select(row => new DataPoint(row.Age, (double)row.Data[dataIndex])));
             return series;
         }
 
 
         /// <summary>
-        /// Any gender other than Boy falls through to the girls' reference tables.
+        /// Any gender other than Male falls through to the girls' reference tables.
         /// </summary>
         private List<StandardMeasure> GetBirthWeightMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetBirthWeightStandardsBoys() : repository.GetBirthWeightStandardsGirls();
+            return gender == Gender.Male ? repository.GetBirthWeightStandardsBoys() : repository.GetBirthWeightStandardsGirls();
         }
 
         private List<StandardMeasure> GetLengthMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetLengthStandardsBoys() : repository.GetLengthStandardsGirls();
+            return gender == Gender.Male ? repository.GetLengthStandardsBoys() : repository.GetLengthStandardsGirls();
         }
 
         private List<StandardMeasure> GetHeadCircumferenceMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetHeadCircumferenceStandardsBoys() : repository.GetHeadCircumferenceStandardsGirls();
+            return gender == Gender.Male ? repository.GetHeadCircumferenceStandardsBoys() : repository.GetHeadCircumferenceStandardsGirls();
         }
 
 
         private List<StandardMeasure> GetBiparietalDiameterMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetBiparietalDiameterStandardsBoys() : repository.GetBiparietalDiameterStandardsGirls();
+            return gender == Gender.Male ? repository.GetBiparietalDiameterStandardsBoys() : repository.GetBiparietalDiameterStandardsGirls();
         }
         private List<StandardMeasure> GetOccipitofrontalDiameterMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetOccipitofrontalDiameterStandardsBoys() : repository.GetOccipitofrontalDiameterStandardsGirls();
+            return gender == Gender.Male ? repository.GetOccipitofrontalDiameterStandardsBoys() : repository.GetOccipitofrontalDiameterStandardsGirls();
         }
         private List<StandardMeasure> GetAbdominalCircumferenceMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetAbdominalCircumferenceStandardsBoys() : repository.GetAbdominalCircumferenceStandardsGirls();
+            return gender == Gender.Male ? repository.GetAbdominalCircumferenceStandardsBoys() : repository.GetAbdominalCircumferenceStandardsGirls();
         }
         private List<StandardMeasure> GetFemurLengthMeasures(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetFemurLengthStandardsBoys() : repository.GetFemurLengthStandardsGirls();
+            return gender == Gender.Male ? repository.GetFemurLengthStandardsBoys() : repository.GetFemurLengthStandardsGirls();
         }
 
         private List<ZScore> GetBirthWeightZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetBirthWeightZScoresBoys() : repository.GetBirthWeightZScoresGirls();
+            return gender == Gender.Male ? repository.GetBirthWeightZScoresBoys() : repository.GetBirthWeightZScoresGirls();
         }
 
         private List<ZScore> GetLengthZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetLengthZScoresBoys() : repository.GetLengthZScoresGirls();
+            return gender == Gender.Male ? repository.GetLengthZScoresBoys() : repository.GetLengthZScoresGirls();
         }
 
         private List<ZScore> GetHeadCircumferenceZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetHeadCircumferenceZScoresBoys() : repository.GetHeadCircumferenceZScoresGirls();
+            return gender == Gender.Male ? repository.GetHeadCircumferenceZScoresBoys() : repository.GetHeadCircumferenceZScoresGirls();
         }
 
         private List<ZScore> GetBiparietalDiameterZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetBiparietalDiameterZScoresBoys() : repository.GetBiparietalDiameterZScoresGirls();
+            return gender == Gender.Male ? repository.GetBiparietalDiameterZScoresBoys() : repository.GetBiparietalDiameterZScoresGirls();
         }
         private List<ZScore> GetOccipitofrontalDiameterZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetOccipitofrontalDiameterZScoresBoys() : repository.GetOccipitofrontalDiameterZScoresGirls();
+            return gender == Gender.Male ? repository.GetOccipitofrontalDiameterZScoresBoys() : repository.GetOccipitofrontalDiameterZScoresGirls();
         }
         private List<ZScore> GetAbdominalCircumferenceZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetAbdominalCircumferenceZScoresBoys() : repository.GetAbdominalCircumferenceZScoresGirls();
+            return gender == Gender.Male ? repository.GetAbdominalCircumferenceZScoresBoys() : repository.GetAbdominalCircumferenceZScoresGirls();
         }
         private List<ZScore> GetFemurLengthZScores(Gender gender, IRepository repository)
         {
-            return gender == Gender.Boy ? repository.GetFemurLengthZScoresBoys() : repository.GetFemurLengthZScoresGirls();
+            return gender == Gender.Male ? repository.GetFemurLengthZScoresBoys() : repository.GetFemurLengthZScoresGirls();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Alterix.Reporting
         private ApplicationType _type;
         private readonly NSBundle _translations;
 
-        public ReportingService(NSBundle translations, ApplicationType type = ApplicationType.Newborn)
+        public ReportingService(NSBundle translations, ApplicationType type = ApplicationType.NewBorn)
         {
             _type = type;
             _translations = translations;
@@ -100,7 +100,7 @@ namespace Alterix.Reporting
                     // The fetal table has no sex column, so its age, z-score and centile columns
                     // sit further left. The ruled line is 600 points wide in fetal mode and 700
                     // otherwise, to match.
-                    if (_type == ApplicationType.Fetus)
+                    if (_type == ApplicationType.Fetal)
                     {
                         ShowTextAtPoint(document, initial_x + 180, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_PMA", null));
                         ShowTextAtPoint(document, initial_x + 400, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_Z_SCORE", null));
@@ -111,7 +111,7 @@ namespace Alterix.Reporting
                         ShowTextAtPoint(document, initial_x + 180, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_SEX", null));
                         // Postnatal reports label the age column as PMA. Other non-fetal reports
                         // label it as GA.
-                        ShowTextAtPoint(document, initial_x + 280, values_header_y, _type == ApplicationType.Postnatal ? _translations.LocalizedString("MANUAL_ENTRY_PMA", null) : _translations.LocalizedString("MANUAL_ENTRY_GA", null));
+                        ShowTextAtPoint(document, initial_x + 280, values_header_y, _type == ApplicationType.Preterm ? _translations.LocalizedString("MANUAL_ENTRY_PMA", null) : _translations.LocalizedString("MANUAL_ENTRY_GA", null));
                         ShowTextAtPoint(document, initial_x + 500, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_Z_SCORE", null));
                         ShowTextAtPoint(document, initial_x + 600, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_CENTILE", null));
                     }
@@ -127,7 +127,7 @@ namespace Alterix.Reporting
                     // charts at 300.
                     for (int j = 0; j < count; j++)
                     {
-                        if (_type == ApplicationType.Fetus)
+                        if (_type == ApplicationType.Fetal)
                         {
                             ShowTextAtPoint(document, initial_x, initial_y_plus_header + j * values_row_height, GetMeasureValue(types[i], data[j]));
                             ShowTextAtPoint(document, initial_x + 180, initial_y_plus_header + j * values_row_height, GetAgeValue(types[i], data[j]));
@@ -171,7 +171,7 @@ namespace Alterix.Reporting
                 document.Flush();
                 document.Close();
 
-                System.Diagnostics.Process.Start(url.Path);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url.Path) { UseShellExecute = true });
             }
         }
 
@@ -195,12 +195,12 @@ namespace Alterix.Reporting
             // The size-at-birth title is the default. Fetus and Postnatal types override it.
             var title = "International Standards for Size at Birth";
 
-            if (_type == ApplicationType.Fetus)
+            if (_type == ApplicationType.Fetal)
             {
                 title = "International Standards for Fetal Growth";
             }
 
-            if (_type == ApplicationType.Postnatal)
+            if (_type == ApplicationType.Preterm)
             {
                 title = "International Postnatal Growth Standards for Preterm Infants";
             }
@@ -262,7 +262,7 @@ namespace Alterix.Reporting
                     text = _translations.LocalizedString("MANUAL_ENTRY_LENGTH", null);
                     break;
                 case GraphType.HeadCircumference:
-                    text = _type == ApplicationType.Fetus ? _translations.LocalizedString("MANUAL_ENTRY_FHC", null) : _translations.LocalizedString("MANUAL_ENTRY_HC", null);
+                    text = _type == ApplicationType.Fetal ? _translations.LocalizedString("MANUAL_ENTRY_FHC", null) : _translations.LocalizedString("MANUAL_ENTRY_HC", null);
                     break;
                 case GraphType.BiparietalDiameter:
                     text = _translations.LocalizedString("MANUAL_ENTRY_BPD", null);
@@ -311,7 +311,7 @@ namespace Alterix.Reporting
                 case GraphType.HeadCircumference:
                     // Fetal head circumference is shown in mm. Other head circumferences are shown
                     // in cm.
-                    string extension = _type == ApplicationType.Fetus ? "mm" : "cm";
+                    string extension = _type == ApplicationType.Fetal ? "mm" : "cm";
                     text = string.Format("{0} {1}", batchResultRow.HeadCircumference, extension);
                     break;
                 case GraphType.BiparietalDiameter:
