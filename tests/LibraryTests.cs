@@ -190,18 +190,10 @@ namespace Dravelio.Tests
         [Fact]
         public void GetLanguageList_OffersEnglishPortugueseSpanish()
         {
-            var list = new Languages().GetLanguageList();
+            var list = new LanguageService().GetLanguageList();
 
             Assert.Equal(new[] { (1, "English", "en-US"), (2, "Português", "pt-BR"), (3, "Español", "es-ES") },
                 list.Select(l => (l.Id, l.Name, l.Culture)));
-        }
-
-        private class Languages : BaseLanguageService
-        {
-            public override LanguageModel SetCurrentLanguage(int id) => throw new NotSupportedException();
-            public override int GetCurrentLanguageId() => throw new NotSupportedException();
-            public override LanguageModel GetCurrentLanguage() => throw new NotSupportedException();
-            public override LanguageModel GetLanguage(string code) => throw new NotSupportedException();
         }
     }
 }
