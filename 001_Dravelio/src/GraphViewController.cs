@@ -23,15 +23,6 @@ namespace Dravelio
 		IRepositoryProvider repositoryProvider;
 		Alterix.Common.PCL.Services.IServiceProvider serviceProvider;
 
-		public GraphViewController (IntPtr handle) : base (handle)
-		{
-		}
-
-		[Export ("initWithCoder:")]
-		public GraphViewController (NSCoder coder) : base (coder)
-		{
-		}
-
 		public GraphViewController (Gender gender, List<DataRow> data, IRepositoryProvider repositoryProvider, Alterix.Common.PCL.Services.IServiceProvider serviceProvider) : base ("GraphView", NSBundle.MainBundle)
 		{
 			this.gender = gender;

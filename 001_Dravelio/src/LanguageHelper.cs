@@ -9,7 +9,7 @@ namespace Dravelio
 	/// </summary>
 	public static class LanguageHelper
 	{
-		static string Code {
+		internal static string Code {
 			get {
 				return NSUserDefaults.StandardUserDefaults.StringArrayForKey ("AppleLanguages") [0];
 			}

@@ -7,8 +7,8 @@ using Alterix.Common.PCL.Services;
 namespace Dravelio
 {
 	/// <summary>
-	/// The current language is the first of AppleLanguages in the user defaults, as for
-	/// LanguageHelper.
+	/// The current language is the one of LanguageHelper: the first of AppleLanguages in the user
+	/// defaults.
 	/// </summary>
 	public class LanguageService : BaseLanguageService
 	{
@@ -26,7 +26,7 @@ namespace Dravelio
 
 		public override LanguageModel GetCurrentLanguage ()
 		{
-			return GetLanguage (NSUserDefaults.StandardUserDefaults.StringArrayForKey ("AppleLanguages") [0]);
+			return GetLanguage (LanguageHelper.Code);
 		}
 
 		public override LanguageModel GetLanguage (string code)

@@ -293,9 +293,18 @@ namespace Foundation
         /// </summary>
         public static NSBundle MainBundle { get; } = new NSBundle(Path.Combine(AppContext.BaseDirectory, "Resources"));
 
+        static readonly Dictionary<string, NSBundle> bundles = new Dictionary<string, NSBundle>();
+
+        /// <summary>
+        /// The same bundle object for the same folder, as Cocoa keeps them.
+        /// </summary>
         public static NSBundle FromPath(string path)
         {
-            return Directory.Exists(path) ? new NSBundle(path) : null;
+            if (!Directory.Exists(path))
+                return null;
+            if (!bundles.TryGetValue(path, out var bundle))
+                bundles[path] = bundle = new NSBundle(path);
+            return bundle;
         }
 
         public string ResourcePath => resourcePath;
