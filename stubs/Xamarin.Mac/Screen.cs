@@ -112,7 +112,7 @@ namespace AppKit
                     break;
                 case "row":
                     var table = Visible(KeyWindow.ContentView).OfType<NSTableView>().First(t => t.IsViewBased);
-                    Execute(line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim(), table.RowViews[int.Parse(words[1])]);
+                    Execute(Rest(), table.RowViews[int.Parse(words[1])]);
                     break;
                 default:
                     throw new InvalidOperationException("unknown command " + words[0]);
