@@ -167,15 +167,16 @@ namespace Dravelio.Tests
         public void ManualEntry_AddsSetsAtWeek27_RowControlsChangeTheirSet_RemoveTakesItOut()
         {
             var screens = Run("click enterDataRadioButton", "click buttonAddMeasurmentsSet", "click buttonAddMeasurmentsSet",
-                "row 1 choose comboWeek 5", "row 1 choose comboDay 3", "row 1 type txtWeight 2.1", "row 1 type txtLength 44",
-                "row 1 type txtHeadCircumference 31", "show", "row 0 click buttonRemove", "show");
+                "row 1 choose comboWeek 5", "row 1 choose comboDay 3", "row 1 type txtHeadCircumference 31", "row 1 type txtWeight 2.1",
+                "row 1 type txtLength 44", "show", "row 0 click buttonRemove", "show");
 
             Assert.Contains("radio enterDataRadioButton: (*) Manual entry\n", screens[1]);
             Assert.Contains("  row 0: label: Data 1, button buttonRemove: Remove, label labelWeek: Weeks, combo comboWeek: 27, "
                 + "label labelDay: Days, combo comboDay: 0, label labelHeadCircumference: Head Circumference (cm), field txtHeadCircumference: \"0\", "
                 + "label labelWeight: Weight (kg), field txtWeight: \"0\", label labelLength: Length (cm), field txtLength: \"0\"\n", screens[1]);
             Assert.Contains("  row 1: label: Data 2,", screens[1]);
-            // After the removal the table is made again from the sets, so the typed values are in the set.
+            // After the removal the table is made again from the sets, so the typed values are in the set
+            // (the length, typed last, through the field's delegate that the nib connects).
             Assert.Contains("  row 0: label: Data 1, button buttonRemove: Remove, label labelWeek: Weeks, combo comboWeek: 32, "
                 + "label labelDay: Days, combo comboDay: 3, label labelHeadCircumference: Head Circumference (cm), field txtHeadCircumference: \"31\", "
                 + "label labelWeight: Weight (kg), field txtWeight: \"2.1\", label labelLength: Length (cm), field txtLength: \"44\"\n", screens[2]);
@@ -203,8 +204,8 @@ namespace Dravelio.Tests
             var report = Path.Combine(dir, "report.pdf");
 
             var output = string.Concat(Run("click enterDataRadioButton", "click buttonExport", "choose sexSegmentedControl 1",
-                "click buttonAddMeasurmentsSet", "row 0 choose comboWeek 5", "row 0 choose comboDay 3", "row 0 type txtWeight 2.1",
-                "row 0 type txtLength 44", "row 0 type txtHeadCircumference 31", "click buttonExport", report));
+                "click buttonAddMeasurmentsSet", "row 0 choose comboWeek 5", "row 0 choose comboDay 3", "row 0 type txtHeadCircumference 31",
+                "row 0 type txtLength 44", "row 0 type txtWeight 2.1", "click buttonExport", report));
 
             Assert.Single(output.Split("save panel").Skip(1));
             var record = File.ReadAllLines(report);
