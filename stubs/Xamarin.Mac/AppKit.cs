@@ -577,7 +577,7 @@ namespace AppKit
                 if (rowViews == null)
                 {
                     rowViews = new List<NSView[]>();
-                    for (nint row = 0; row < RowCount; row++)
+                    for (nint row = 0, count = RowCount; row < count; row++)
                         rowViews.Add(columns.Select(column => (NSView)Messaging.Send(WeakDelegate, "tableView:viewForTableColumn:row:", this, column, row)).ToArray());
                 }
                 return rowViews;

@@ -212,10 +212,11 @@ namespace AppKit
         static void ShowTable(NSTableView table, Dictionary<object, string> names)
         {
             output.WriteLine("table" + Name(table, names) + ": " + string.Join(" | ", table.columns.Select(c => c.Identifier)));
-            for (var row = 0; row < table.RowCount; row++)
+            var viewBased = table.IsViewBased;
+            for (int row = 0, count = table.RowCount; row < count; row++)
             {
                 IEnumerable<string> cells;
-                if (table.IsViewBased)
+                if (viewBased)
                 {
                     var views = table.RowViews[row];
                     var rowNames = Names(views);
