@@ -100,6 +100,30 @@ namespace Dravelio.Tests
         }
 
         [Fact]
+        public void Compute_DefaultFlags_Week33Day1_NewBornMedianWeight_ScoresNearZero()
+        {
+            var median = (double)new NewBornRepository().GetBirthWeightStandardsBoys().Single(m => m.GestationalAge == "33+1").Fiftieth;
+
+            var r = Compute(33, 1, "Male", null, weight: median);
+
+            Assert.True(double.IsFinite(r.WeightZScore.Value));
+            Assert.InRange(r.WeightZScore.Value, -0.05, 0.05);
+        }
+
+        [Fact]
+        public void NewBornTables_SeventyRows_Week33To42()
+        {
+            var repo = new RepositoryProvider().GetRepository(ApplicationType.NewBorn).Item2;
+
+            foreach (var table in new[] { repo.GetLengthStandardsGirls().Select(c => c.GestationalAge).ToList(),
+                                          repo.GetHeadCircumferenceZScoresBoys().Select(z => z.GestationalAge).ToList() })
+            {
+                Assert.Equal(70, table.Count);
+                Assert.Equal(("33+0", "42+6"), (table[0], table[^1]));
+            }
+        }
+
+        [Fact]
         public void GetComputeService_WeekOutsideFlaggedRepositories_Throws()
         {
             var provider = new ServiceProvider(new RepositoryProvider());

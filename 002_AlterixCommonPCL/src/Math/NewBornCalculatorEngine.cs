@@ -74,10 +74,9 @@ namespace Alterix.Common.PCL.Math
                     break;
             }
 
-            // ga * 7 converts weeks to days for the key. The number's default string form must
-            // match the stored key text exactly, so a fractional day such as 280.5 only matches if
-            // that exact text exists.
-            var key = string.Format($"{prefix}{suffix}{ga * 7}");
+            // ga * 7 converts weeks to days for the key. Written with 15 significant digits, so
+            // that a whole day such as (232 / 7.0) * 7 reads "232", as the stored key does.
+            var key = string.Format($"{prefix}{suffix}{ga * 7:G15}");
             if (!_parameters.ContainsKey(key))
             {
                 // An unknown measure, an unset gender or a missing key all give 0 rather than an
