@@ -108,6 +108,8 @@ namespace Dravelio.Tests
 
             Assert.True(double.IsFinite(r.WeightZScore.Value));
             Assert.InRange(r.WeightZScore.Value, -0.05, 0.05);
+            // Without a sex there is no standard to score against.
+            Assert.Throws<ArgumentException>(() => Compute(33, 1, null, null, weight: median));
         }
 
         [Fact]

@@ -116,6 +116,9 @@ namespace Dravelio.Tests
             // No GA, no sex, a week outside the preterm standard.
             foreach (var row in new[] { 2, 3, 4 })
                 Assert.Contains($"  row {row}:  |  |  | N/A | N/A | N/A | N/A | N/A | N/A | N/A | N/A | N/A\n", screen);
+            // The summary bands count |z|: a child far below the standard is above 3, not within 1.
+            var small = Run("click browseButton", Write("small.csv", "GA,Sex,Id,Weight,Length,HeadCircumference\n226,Male,S,0.6,30,20\n"), "show")[1];
+            Assert.Contains("label labelSummary: |z-score| summary: • 0 <= 1 • 0 <= 2 • 0 <= 3 • 3 > 3\n", small);
         }
 
         [Fact]
@@ -176,7 +179,7 @@ namespace Dravelio.Tests
                 + "label labelWeight: Weight (kg), field txtWeight: \"0\", label labelLength: Length (cm), field txtLength: \"0\"\n", screens[1]);
             Assert.Contains("  row 1: label: Data 2,", screens[1]);
             // After the removal the table is made again from the sets, so the typed values are in the set
-            // (the length, typed last, through the field's delegate that the nib connects).
+            // (the length, typed last, through the field's delegate that the cell sets).
             Assert.Contains("  row 0: label: Data 1, button buttonRemove: Remove, label labelWeek: Weeks, combo comboWeek: 32, "
                 + "label labelDay: Days, combo comboDay: 3, label labelHeadCircumference: Head Circumference (cm), field txtHeadCircumference: \"31\", "
                 + "label labelWeight: Weight (kg), field txtWeight: \"2.1\", label labelLength: Length (cm), field txtLength: \"44\"\n", screens[2]);

@@ -81,14 +81,15 @@ namespace Dravelio
 		}
 
 		/// <summary>
-		/// Enter events are converted the same way before they reach the base class.
+		/// Enter events are converted the same way before they reach the base class; an enter
+		/// event has a tracking number in place of a click count, so it is rebuilt as one.
 		/// </summary>
 		public override void MouseEntered (NSEvent theEvent)
 		{
 			Console.WriteLine("MouseEntered");
 
 			CGPoint nPoint = ConvertPointFromView (theEvent.LocationInWindow, null);
-			NSEvent nEvent = NSEvent.MouseEvent (
+			NSEvent nEvent = NSEvent.EnterExitEvent (
 				theEvent.Type,
 				nPoint,
 				theEvent.ModifierFlags,
@@ -96,8 +97,8 @@ namespace Dravelio
 				theEvent.WindowNumber,
 				theEvent.Context,
 				theEvent.EventNumber,
-				theEvent.ClickCount,
-				theEvent.Pressure
+				theEvent.TrackingNumber,
+				theEvent.UserData
 			);
 
 			base.MouseEntered (nEvent);

@@ -59,7 +59,7 @@ namespace Dravelio
 
             // Insets by 8 on each side; a 200x100 bounds gives a 184x84 rectangle at (8, 8) with
             // 8-point corner radii.
-            CGRect borderRect = new CGRect (borderSpace, borderSpace, rect.Width - 2 * borderSpace, rect.Height - 2 * borderSpace);
+            CGRect borderRect = new CGRect (borderSpace, borderSpace, Bounds.Width - 2 * borderSpace, Bounds.Height - 2 * borderSpace);
             var path = NSBezierPath.FromRoundedRect (borderRect, borderSpace, borderSpace);
             path.LineWidth = 2;
 

@@ -528,38 +528,38 @@ namespace Dravelio
 
 				int totalCount = this._batchResultRows.Count();
 				int overallErrors = 0;
+				// The bands count |z|: a z of -3.5 is above 3, like 3.5. A missing z is in no band.
+				Func<double?, double?> Abs = z => z < 0 ? -z : z;
+
 				if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal)
 				{
 					// Errors are counted per measurement, not per row, as in WillDisplayCell. The
 					// label can therefore show more errors than there are entries.
 					overallErrors = this._batchResultRows.Count(r => r.HasHeadCircumferenceError) + this._batchResultRows.Count(r => r.HasBiparietalDiameterError) + this._batchResultRows.Count(r => r.HasOccipitofrontalDiameterError) + this._batchResultRows.Count(r => r.HasAbdominalCircumferenceError) + this._batchResultRows.Count(r => r.HasFemurLengthError);
 
-					// In fn_i21 the first three bands are cumulative. A z of 0.5 is counted in z1,
-					// z2 and z3, and z4 takes only values above 3. With one row whose five
-					// z-scores are all 0.5, the summary reads 5, 5, 5, 0.
-					total_z1 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore <= 1.0)
-						+ this._batchResultRows.Count(r => r.BiparietalDiameterZScore <= 1.0)
-						+ this._batchResultRows.Count(r => r.OccipitofrontalDiameterZScore <= 1.0)
-						+ this._batchResultRows.Count(r => r.AbdominalCircumferenceZScore <= 1.0)
-						+ this._batchResultRows.Count(r => r.FemurLengthZScore <= 1.0);
+					total_z1 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) <= 1.0)
+						+ this._batchResultRows.Count(r => Abs(r.BiparietalDiameterZScore) <= 1.0)
+						+ this._batchResultRows.Count(r => Abs(r.OccipitofrontalDiameterZScore) <= 1.0)
+						+ this._batchResultRows.Count(r => Abs(r.AbdominalCircumferenceZScore) <= 1.0)
+						+ this._batchResultRows.Count(r => Abs(r.FemurLengthZScore) <= 1.0);
 
-					total_z2 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore <= 2.0)
-						+ this._batchResultRows.Count(r => r.BiparietalDiameterZScore <= 2.0)
-						+ this._batchResultRows.Count(r => r.OccipitofrontalDiameterZScore <= 2.0)
-						+ this._batchResultRows.Count(r => r.AbdominalCircumferenceZScore <= 2.0)
-						+ this._batchResultRows.Count(r => r.FemurLengthZScore <= 2.0);
+					total_z2 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) > 1.0 && Abs(r.HeadCircumferenceZScore) <= 2.0)
+						+ this._batchResultRows.Count(r => Abs(r.BiparietalDiameterZScore) > 1.0 && Abs(r.BiparietalDiameterZScore) <= 2.0)
+						+ this._batchResultRows.Count(r => Abs(r.OccipitofrontalDiameterZScore) > 1.0 && Abs(r.OccipitofrontalDiameterZScore) <= 2.0)
+						+ this._batchResultRows.Count(r => Abs(r.AbdominalCircumferenceZScore) > 1.0 && Abs(r.AbdominalCircumferenceZScore) <= 2.0)
+						+ this._batchResultRows.Count(r => Abs(r.FemurLengthZScore) > 1.0 && Abs(r.FemurLengthZScore) <= 2.0);
 
-					total_z3 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore <= 3.0)
-						+ this._batchResultRows.Count(r => r.BiparietalDiameterZScore <= 3.0)
-						+ this._batchResultRows.Count(r => r.OccipitofrontalDiameterZScore <= 3.0)
-						+ this._batchResultRows.Count(r => r.AbdominalCircumferenceZScore <= 3.0)
-						+ this._batchResultRows.Count(r => r.FemurLengthZScore <= 3.0);
+					total_z3 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) > 2.0 && Abs(r.HeadCircumferenceZScore) <= 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.BiparietalDiameterZScore) > 2.0 && Abs(r.BiparietalDiameterZScore) <= 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.OccipitofrontalDiameterZScore) > 2.0 && Abs(r.OccipitofrontalDiameterZScore) <= 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.AbdominalCircumferenceZScore) > 2.0 && Abs(r.AbdominalCircumferenceZScore) <= 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.FemurLengthZScore) > 2.0 && Abs(r.FemurLengthZScore) <= 3.0);
 
-					total_z4 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore > 3.0)
-						+ this._batchResultRows.Count(r => r.BiparietalDiameterZScore > 3.0)
-						+ this._batchResultRows.Count(r => r.OccipitofrontalDiameterZScore > 3.0)
-						+ this._batchResultRows.Count(r => r.AbdominalCircumferenceZScore > 3.0)
-						+ this._batchResultRows.Count(r => r.FemurLengthZScore > 3.0);
+					total_z4 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) > 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.BiparietalDiameterZScore) > 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.OccipitofrontalDiameterZScore) > 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.AbdominalCircumferenceZScore) > 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.FemurLengthZScore) > 3.0);
 
 				}
 
@@ -567,21 +567,21 @@ namespace Dravelio
 				{
 					overallErrors = this._batchResultRows.Count(r => r.HasWeightError) + this._batchResultRows.Count(r => r.HasLengthError) + this._batchResultRows.Count(r => r.HasHeadCircumferenceError);
 
-					// In ga_i21 the bands do not overlap. A z of 1.5 counts only in z2, so with a
-					// single row of z-scores 0.5, 1.5 and 3.5, the summary reads 1, 1, 0, 1.
-					total_z1 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore <= 1.0) + this._batchResultRows.Count(r => r.WeightZScore <= 1.0) + this._batchResultRows.Count(r => r.LengthZScore <= 1.0);
+					// The bands do not overlap. A z of 1.5 counts only in z2, so with a single row
+					// of z-scores 0.5, 1.5 and 3.5, the summary reads 1, 1, 0, 1.
+					total_z1 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) <= 1.0) + this._batchResultRows.Count(r => Abs(r.WeightZScore) <= 1.0) + this._batchResultRows.Count(r => Abs(r.LengthZScore) <= 1.0);
 
-					total_z2 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore > 1.0 && r.HeadCircumferenceZScore <= 2.0)
-						+ this._batchResultRows.Count(r => r.WeightZScore > 1.0 && r.WeightZScore <= 2.0)
-						+ this._batchResultRows.Count(r => r.LengthZScore > 1.0 && r.LengthZScore <= 2.0);
+					total_z2 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) > 1.0 && Abs(r.HeadCircumferenceZScore) <= 2.0)
+						+ this._batchResultRows.Count(r => Abs(r.WeightZScore) > 1.0 && Abs(r.WeightZScore) <= 2.0)
+						+ this._batchResultRows.Count(r => Abs(r.LengthZScore) > 1.0 && Abs(r.LengthZScore) <= 2.0);
 
-					total_z3 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore > 2.0 && r.HeadCircumferenceZScore <= 3.0)
-						+ this._batchResultRows.Count(r => r.WeightZScore > 2.0 && r.WeightZScore <= 3.0)
-						+ this._batchResultRows.Count(r => r.LengthZScore > 2.0 && r.LengthZScore <= 3.0);
+					total_z3 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) > 2.0 && Abs(r.HeadCircumferenceZScore) <= 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.WeightZScore) > 2.0 && Abs(r.WeightZScore) <= 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.LengthZScore) > 2.0 && Abs(r.LengthZScore) <= 3.0);
 
-					total_z4 = this._batchResultRows.Count(r => r.HeadCircumferenceZScore > 3.0)
-						+ this._batchResultRows.Count(r => r.WeightZScore > 3.0)
-						+ this._batchResultRows.Count(r => r.LengthZScore > 3.0);
+					total_z4 = this._batchResultRows.Count(r => Abs(r.HeadCircumferenceZScore) > 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.WeightZScore) > 3.0)
+						+ this._batchResultRows.Count(r => Abs(r.LengthZScore) > 3.0);
 				}
 
 				var entry_title = string.Format("{0} entries", totalCount);

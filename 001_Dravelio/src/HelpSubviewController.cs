@@ -79,7 +79,7 @@ namespace Dravelio
 
         NSUrl HelpHTMLPageURL()
         {
-            // Names a bundle HTML file. For example, with PRET the name becomes
+            // Names a bundle HTML file. For example, with Preterm the name becomes
             // "html/Help_preterm" followed by the language postfix.
             string page = "html/Help";
             // Fetal standard
@@ -94,7 +94,7 @@ namespace Dravelio
                 page += "_preterm" + LanguageHelper.Postfix;
             }
 
-            // Only FETAL and PRET add a suffix. Other types fall back to plain "html/Help" without
+            // Only Fetal and Preterm add a suffix. Other types fall back to plain "html/Help" without
             // a language postfix. A missing file yields a null url.
             var url = NSBundle.MainBundle.GetUrlForResource(page, "html");
             return url;

@@ -238,9 +238,9 @@ namespace Dravelio
 
 			try
 			{
-				// The stream is opened but not disposed here; an open failure, an import failure
-				// or any other exception in this block marks the file invalid.
-				var fileStream = new FileStream (filePath, FileMode.Open);
+				// The stream is opened for reading and closed when the block ends; an open failure,
+				// an import failure or any other exception in this block marks the file invalid.
+				using var fileStream = new FileStream (filePath, FileMode.Open, FileAccess.Read);
 
 				// An empty file shows no table and is marked invalid.
 				if (fileStream.Length > 0) {

@@ -126,13 +126,14 @@ namespace Dravelio
 			numberFormatter.NumberStyle = NSNumberFormatterStyle.Decimal;
 
 
-			// These fields report edits through ControlTextDidChange below. Length and weight are
-			// not listed here.
+			// These fields report edits through ControlTextDidChange below.
 			this.mTxtFemurLength.WeakDelegate = this;
 			this.mTxtHeadCircumference.WeakDelegate = this;
 			this.mTxtBiparietalDiameter.WeakDelegate = this;
 			this.mTxtAbdominalCircumference.WeakDelegate = this;
 			this.mTxtOccipitofrontalCircumference.WeakDelegate = this;
+			this.txtLength.WeakDelegate = this;
+			this.txtWeight.WeakDelegate = this;
 
 			Foundation.NSNotificationCenter.DefaultCenter.AddObserver((Foundation.NSString)"com.b-i.oxford.Nortatro-osx.languageChanged", this.AppLanguageChanged);
 
@@ -197,6 +198,8 @@ namespace Dravelio
 
 			if (this.dataRow.HeadCircumference.HasValue) {
 				this.txtHeadCircumference.DoubleValue = (double)this.dataRow.HeadCircumference.Value;
+			} else {
+				this.txtHeadCircumference.StringValue = string.Empty;
 			}
 
 			this.comboDay.SelectItem (this.dataRow.GestationalDay);
@@ -207,26 +210,38 @@ namespace Dravelio
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				if (this.dataRow.AbdominalCircumference.HasValue) {
 					this.txtAbdominalCircumference.DoubleValue = (double)this.dataRow.AbdominalCircumference.Value;
+				} else {
+					this.txtAbdominalCircumference.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.BiparietalDiameter.HasValue) {
 					this.txtBiparietalDiameter.DoubleValue = (double)this.dataRow.BiparietalDiameter.Value;
+				} else {
+					this.txtBiparietalDiameter.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.FemurLength.HasValue) {
 					this.txtFemurLength.DoubleValue = (double)this.dataRow.FemurLength.Value;
+				} else {
+					this.txtFemurLength.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.OccipitofrontalDiameter.HasValue) {
 					this.txtOccipitofrontalCircumference.DoubleValue = (double)this.dataRow.OccipitofrontalDiameter.Value;
+				} else {
+					this.txtOccipitofrontalCircumference.StringValue = string.Empty;
 				}
 			}else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				if (this.dataRow.Length.HasValue) {
 					this.txtLength.DoubleValue = (double)this.dataRow.Length.Value;
+				} else {
+					this.txtLength.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.Weight.HasValue) {
 					this.txtWeight.DoubleValue = (double)this.dataRow.Weight.Value;
+				} else {
+					this.txtWeight.StringValue = string.Empty;
 				}
 			}
 		}

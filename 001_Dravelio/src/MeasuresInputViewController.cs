@@ -307,7 +307,9 @@ namespace Dravelio
 		{
 			if (tableColumn.Identifier == "MeasureCell")
 			{
-				MeasureCell view = tableView.MakeView("MeasureCell", this) as MeasureCell;
+				// No owner: a cell view made with this controller as owner would send it AwakeFromNib
+				// again, resetting the sex choice and adding one more language observer.
+				MeasureCell view = tableView.MakeView("MeasureCell", null) as MeasureCell;
 
 				// Row labels are 1-based for display, so row 0 shows "Data 1".
 				view.TextField.StringValue = "Data " + (row + 1);

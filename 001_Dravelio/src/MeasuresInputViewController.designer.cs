@@ -35,6 +35,11 @@ namespace Dravelio
 				buttonCompareToStandards = null;
 			}
 
+			if (buttonExport != null) {
+				buttonExport.Dispose ();
+				buttonExport = null;
+			}
+
 			if (sexSegmentedControl != null) {
 				sexSegmentedControl.Dispose ();
 				sexSegmentedControl = null;

@@ -222,8 +222,8 @@ namespace Alterix.Reporting
                 PdfExporter.Export(plotModel, stream, 370, 300);
             }
 
+            using (var file = CGPDFDocument.FromFile(chartPath))
             {
-                var file = CGPDFDocument.FromFile(chartPath);
                 using (var page = file.GetPage(1))
                 {
                     // Saves the graphics state so the chart transform and flip are undone by

@@ -897,9 +897,18 @@ namespace AppKit
 
         public float Pressure { get; private set; }
 
+        public nint TrackingNumber { get; private set; }
+
+        public IntPtr UserData { get; private set; }
+
         public static NSEvent MouseEvent(NSEventType type, CGPoint location, NSEventModifierMask flags, double time, nint wNum, NSGraphicsContext context, nint eNum, nint cNum, float pressure)
         {
             return new NSEvent { Type = type, LocationInWindow = location, ModifierFlags = flags, Timestamp = time, WindowNumber = wNum, Context = context, EventNumber = eNum, ClickCount = cNum, Pressure = pressure };
+        }
+
+        public static NSEvent EnterExitEvent(NSEventType type, CGPoint location, NSEventModifierMask flags, double time, nint wNum, NSGraphicsContext context, nint eNum, nint tNum, IntPtr data)
+        {
+            return new NSEvent { Type = type, LocationInWindow = location, ModifierFlags = flags, Timestamp = time, WindowNumber = wNum, Context = context, EventNumber = eNum, TrackingNumber = tNum, UserData = data };
         }
     }
 

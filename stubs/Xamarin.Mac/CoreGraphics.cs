@@ -280,7 +280,7 @@ namespace CoreGraphics
         }
     }
 
-    public class CGPDFDocument
+    public class CGPDFDocument : IDisposable
     {
         readonly List<CGRect> pages;
 
@@ -324,6 +324,10 @@ namespace CoreGraphics
         public CGPDFPage GetPage(nint page)
         {
             return page >= 1 && page <= pages.Count ? new CGPDFPage(pages[(int)page - 1]) : null;
+        }
+
+        public void Dispose()
+        {
         }
     }
 

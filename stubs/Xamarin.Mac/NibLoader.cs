@@ -85,7 +85,13 @@ namespace AppKit
                     foreach (var prototype in child.Elements())
                     {
                         var prototypeId = (string)prototype.Attribute("id");
-                        table.prototypes[(string)prototype.Attribute("identifier")] = cellOwner => (NSView)Instantiate(new[] { prototype }, cellOwner)[prototypeId];
+                        // As in Cocoa, a cell view made with an owner sends that owner AwakeFromNib again.
+                        table.prototypes[(string)prototype.Attribute("identifier")] = cellOwner =>
+                        {
+                            var cell = (NSView)Instantiate(new[] { prototype }, cellOwner)[prototypeId];
+                            cellOwner?.AwakeFromNib();
+                            return cell;
+                        };
                     }
                 }
                 else if (child.Name.LocalName != "connections")

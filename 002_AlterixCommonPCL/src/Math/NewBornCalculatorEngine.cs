@@ -26,7 +26,7 @@ namespace Alterix.Common.PCL.Math
         {
             double centile = ComputeCentileImpl(value, ga, gender, type);
             // ComputeCentileImpl returns the upper tail, so 1 - centile is the lower-tail
-            // probability. A 0 from a missing key maps to +infinity.
+            // probability.
             return Normal.InvCDF(0, 1, 1 - centile);
         }
 
@@ -61,7 +61,7 @@ namespace Alterix.Common.PCL.Math
                     prefix = "birth HC";
                     break;
                 default:
-                    return 0;
+                    throw new ArgumentException("Unsupported meassure type");
             }
 
             var suffix = string.Empty;
@@ -79,9 +79,8 @@ namespace Alterix.Common.PCL.Math
             var key = string.Format($"{prefix}{suffix}{ga * 7:G15}");
             if (!_parameters.ContainsKey(key))
             {
-                // An unknown measure, an unset gender or a missing key all give 0 rather than an
-                // error.
-                return 0;
+                // An unset gender or a day without a stored parameter row has no standard.
+                throw new ArgumentException("No newborn standard for " + key);
             }
 
             var parameter = _parameters[key];
