@@ -45,11 +45,11 @@ namespace AppKit
             if (path == null)
                 throw new FileNotFoundException("No nib named " + nibName + " in the bundle");
             Instantiate(XDocument.Load(path).Root.Element("objects").Elements(), owner);
-            owner.AwakeFromNib();
         }
 
         /// <summary>
-        /// Makes the objects of these elements and their subtrees; "-2" is the File's Owner.
+        /// Makes the objects of these elements and their subtrees; "-2" is the File's Owner, which
+        /// is sent AwakeFromNib after them, as Cocoa does for each cell view made with an owner too.
         /// </summary>
         static Dictionary<string, NSObject> Instantiate(IEnumerable<XElement> elements, NSObject owner)
         {
@@ -61,6 +61,7 @@ namespace AppKit
                 Connect(element, ids);
             foreach (var obj in created)
                 obj.AwakeFromNib();
+            owner?.AwakeFromNib();
             return ids;
         }
 
@@ -85,13 +86,7 @@ namespace AppKit
                     foreach (var prototype in child.Elements())
                     {
                         var prototypeId = (string)prototype.Attribute("id");
-                        // As in Cocoa, a cell view made with an owner sends that owner AwakeFromNib again.
-                        table.prototypes[(string)prototype.Attribute("identifier")] = cellOwner =>
-                        {
-                            var cell = (NSView)Instantiate(new[] { prototype }, cellOwner)[prototypeId];
-                            cellOwner?.AwakeFromNib();
-                            return cell;
-                        };
+                        table.prototypes[(string)prototype.Attribute("identifier")] = cellOwner => (NSView)Instantiate(new[] { prototype }, cellOwner)[prototypeId];
                     }
                 }
                 else if (child.Name.LocalName != "connections")
