@@ -59,9 +59,8 @@ namespace Alterix.Reporting
             panel.AllowedFileTypes = new string[] { "pdf" };
             panel.NameFieldStringValue = "Export.pdf";
 
-            // A return value of 1 means the user confirmed a location. On cancel, nothing is
-            // written or opened.
-            if (panel.RunModal() == 1)
+            // On cancel, nothing is written or opened.
+            if (panel.RunModal() == (int)AppKit.NSPanelButtonType.Ok)
             {
                 var url = panel.Url;
                 var document = new CGContextPDF(url);

@@ -152,8 +152,8 @@ namespace Dravelio
 
 			var result = savePanel.RunModal();
 
-			// A result of 1 is the OK response. Cancel returns 0 and nothing is written.
-			if (result == 1)
+			// Cancel returns 0 and nothing is written.
+			if (result == (int)NSPanelButtonType.Ok)
 			{
 				var filePath = savePanel.Url.Path;
 				ExportFile(filePath);
