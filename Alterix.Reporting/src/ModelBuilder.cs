@@ -125,7 +125,7 @@ namespace Alterix.Reporting
                 case GraphType.Length:
                     return _translations.LocalizedString("MANUAL_ENTRY_LENGTH_GRAPH", null);
                 case GraphType.HeadCircumference:
-                    // The Postnatal build uses its own head circumference label; every other
+                    // The Preterm build uses its own head circumference label; every other
                     // application type shares the same one.
                     return _applicationType == ApplicationType.Preterm ? _translations.LocalizedString("MANUAL_ENTRY_FHC_GRAPH", null) : _translations.LocalizedString("MANUAL_ENTRY_HC_GRAPH",null);
                 case GraphType.BiparietalDiameter:
@@ -143,7 +143,7 @@ namespace Alterix.Reporting
 
         private double GetYAxisMin(GraphType graphType)
         {
-            // Fixed Y ranges only apply to PNC. Any other application type returns NaN, which
+            // Fixed Y ranges only apply to Preterm. Any other application type returns NaN, which
             // leaves OxyPlot to scale the axis from the data and padding.
             if (_applicationType == ApplicationType.Preterm)
             {
@@ -155,8 +155,8 @@ namespace Alterix.Reporting
                         return 0;
                     case GraphType.HeadCircumference:
                         return 15;
-                    // Under PNC only Length, Weight and HeadCircumference have ranges. Building
-                    // the list chart under PNC for any other type throws here before any series
+                    // Under Preterm only Length, Weight and HeadCircumference have ranges. Building
+                    // the list chart under Preterm for any other type throws here before any series
                     // are added.
                     default:
                         throw new ArgumentOutOfRangeException("graphType");

@@ -108,7 +108,7 @@ namespace Alterix.Reporting
                     else
                     { 
                         ShowTextAtPoint(document, initial_x + 180, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_SEX", null));
-                        // Postnatal reports label the age column as PMA. Other non-fetal reports
+                        // Preterm reports label the age column as PMA. Other non-fetal reports
                         // label it as GA.
                         ShowTextAtPoint(document, initial_x + 280, values_header_y, _type == ApplicationType.Preterm ? _translations.LocalizedString("MANUAL_ENTRY_PMA", null) : _translations.LocalizedString("MANUAL_ENTRY_GA", null));
                         ShowTextAtPoint(document, initial_x + 500, values_header_y, _translations.LocalizedString("MANUAL_ENTRY_Z_SCORE", null));
@@ -191,7 +191,7 @@ namespace Alterix.Reporting
 
         private string GetTitle()
         {
-            // The size-at-birth title is the default. Fetus and Postnatal types override it.
+            // The size-at-birth title is the default. Fetal and Preterm types override it.
             var title = "International Standards for Size at Birth";
 
             if (_type == ApplicationType.Fetal)

@@ -82,7 +82,7 @@ namespace Dravelio
 
         NSUrl AboutHTMLPageURL()
         {
-            // Names a bundle HTML file. For example, with FETAL the name becomes
+            // Names a bundle HTML file. For example, with Fetal the name becomes
             // "html/About_fetal" followed by the language postfix.
             string page = "html/About";
             // Fetal standard
@@ -97,7 +97,7 @@ namespace Dravelio
                 page += "_preterm" + LanguageHelper.Postfix;
             }
 
-            // Only FETAL and PRET add a suffix. Any other type looks up plain "html/About" with no
+            // Only Fetal and Preterm add a suffix. Any other type looks up plain "html/About" with no
             // language postfix.
             var url = NSBundle.MainBundle.GetUrlForResource(page, "html");
             return url;

@@ -15,8 +15,8 @@ using System.Linq;
 namespace Dravelio
 {
 	/// <summary>
-	/// Controller for the batch results table. One column set is configured for the ga_i21
-	/// application type and another for fn_i21; identifiers not matched here fall through to a null
+	/// Controller for the batch results table. One column set is configured for the Preterm
+	/// application type and another for Fetal; identifiers not matched here fall through to a null
 	/// cell value.
 	/// </summary>
 	[Register("EntriesTableViewController")]
@@ -40,7 +40,7 @@ namespace Dravelio
 		internal static NSString HEAD_Z = new NSString("Head_Z");
 		internal static NSString HEAD_CENTILE = new NSString("Head_Centile");
 		/// <summary>
-		/// The fn_i21 columns use these identifiers. The _mm ones are also drawn as the header's
+		/// The Fetal columns use these identifiers. The _mm ones are also drawn as the header's
 		/// top-line text, so renaming one changes what the user sees.
 		/// </summary>
 		internal static NSString HEADER_ID_HEAD_MM = new NSString("Head_mm");
@@ -296,7 +296,7 @@ namespace Dravelio
 
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm)
 			{
-				// With ga_i21, only weight, length and head circumference errors count, at up to 3
+				// With Preterm, only weight, length and head circumference errors count, at up to 3
 				// per row.
 				overallErrors = this._batchResultRows.Count(r => r.HasWeightError) + this._batchResultRows.Count(r => r.HasLengthError) + this._batchResultRows.Count(r => r.HasHeadCircumferenceError);
 			}
@@ -390,7 +390,7 @@ namespace Dravelio
 			}
 			else if (tableColumn.Identifier == HEADER_ID_HEAD_MM)
 			{
-				// The fn_i21 head columns read the same HeadCircumference fields as the ga_i21
+				// The Fetal head columns read the same HeadCircumference fields as the Preterm
 				// head columns.
 				return new NSString("  " + ToString(_batchResultRows[index].HeadCircumference, "N2"));
 			}
@@ -729,7 +729,7 @@ namespace Dravelio
 
 					NSColor.FromSrgb(((nfloat)25 / (nfloat)255), ((nfloat)153 / (nfloat)255), ((nfloat)102 / (nfloat)255), 1).Set();
 					// A 4-point bar straddles the column's right edge across the lower band, 2
-					// points on each side, to mark a group boundary. Id uses green, and the ga_i21
+					// points on each side, to mark a group boundary. Id uses green, and the Preterm
 					// centile columns below use grey.
 					NSBezierPath.FromRect(new CGRect(cellFrame.GetMaxX() - 2, cellFrame.Y + cellFrame.Height / 2, 4, cellFrame.Height / 2)).Fill();
 				}

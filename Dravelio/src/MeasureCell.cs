@@ -170,7 +170,7 @@ namespace Dravelio
 			this.labelDay.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_DAYS");
 			this.labelWeek.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_WEEKS");
 
-			// Newborn hides femur and abdominal fields, and Fetal leaves length and weight
+			// Preterm hides femur and abdominal fields, and Fetal leaves length and weight
 			// unlabelled; the type decides which controls apply.
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				this.labelHeadCircumference.StringValue = LanguageHelper.GetTranslation ("MANUAL_ENTRY_FHC");
@@ -204,7 +204,7 @@ namespace Dravelio
 
 			this.comboDay.SelectItem (this.dataRow.GestationalDay);
 
-			// Week 27 in Newborn mode maps to index 0 because 27 is the minimum there.
+			// Week 27 in Preterm mode maps to index 0 because 27 is the minimum there.
 			this.comboWeek.SelectItem (this.dataRow.GestationalWeek - MeasuresInputViewController.getWeekMinimum());
 
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {

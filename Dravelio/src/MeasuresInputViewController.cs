@@ -105,7 +105,7 @@ namespace Dravelio
 
 		/// <summary>
 		/// Inclusive upper bound of the week combo, so Fetal offers 14 to 27 (14 entries) and
-		/// Newborn 27 to 64 (38 entries).
+		/// Preterm 27 to 64 (38 entries).
 		/// </summary>
 		public static int getWeekMaximum()
 		{
@@ -162,7 +162,7 @@ namespace Dravelio
 		private void action_addMeasurmentsSetButtonPressed(NSObject sender)
 		{
 			// New rows start at the minimum week with day 0, so GestationalAge is week * 7: 14 * 7
-			// = 98 for Fetal and 27 * 7 = 189 for Newborn.
+			// = 98 for Fetal and 27 * 7 = 189 for Preterm.
 			DataRow dataRowfetal = new DataRow (){
 				Sex = this.sexSegmentedControl.SelectedSegment == 0 ? "Male" : "Female",
 				AbdominalCircumference = 0,
