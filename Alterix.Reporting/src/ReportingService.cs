@@ -180,10 +180,9 @@ namespace Alterix.Reporting
             // set before Draw.
             document.TextPosition = new CGPoint(x, y);
 
-            var str = text;
             // ForegroundColorFromContext makes the line use the context's current fill colour
             // instead of a colour of its own. The CTLine is disposed right after drawing.
-            using (CTLine line = new CTLine(new NSAttributedString(str, new CTStringAttributes() { ForegroundColorFromContext = true })))
+            using (CTLine line = new CTLine(new NSAttributedString(text, new CTStringAttributes() { ForegroundColorFromContext = true })))
             {
                 line.Draw(document);
             }

@@ -222,8 +222,6 @@ namespace Dravelio
         {
             var view = notification.Object as NSTextField;
             var new_string = view.StringValue;
-            // This value is never read below.
-            NSCharacterSet nonNumberSet = NSCharacterSet.DecimalDigits.InvertedSet;
 
             if (view.IsEqual(lengthTextField))
             {

@@ -148,10 +148,7 @@ namespace Dravelio
 			NSTextField filteredField = notification.Object as NSTextField;
 			string filteredString = filteredField.StringValue;
 
-			NSCharacterSet removeAllButNumbers = NSCharacterSet.DecimalDigits.InvertedSet;
-
-			double num = 0.0;
-			bool valid = double.TryParse (filteredString, out num);
+			bool valid = double.TryParse (filteredString, out _);
 
 			if (!valid) {
 				filteredField.StringValue = "0.0";
@@ -197,7 +194,7 @@ namespace Dravelio
 				
 
 			if (this.dataRow.HeadCircumference.HasValue) {
-				this.txtHeadCircumference.DoubleValue = (double)this.dataRow.HeadCircumference.Value;
+				this.txtHeadCircumference.DoubleValue = this.dataRow.HeadCircumference.Value;
 			} else {
 				this.txtHeadCircumference.StringValue = string.Empty;
 			}
@@ -209,37 +206,37 @@ namespace Dravelio
 
 			if (AppDelegate.APPLICATION_TYPE == ApplicationType.Fetal) {
 				if (this.dataRow.AbdominalCircumference.HasValue) {
-					this.txtAbdominalCircumference.DoubleValue = (double)this.dataRow.AbdominalCircumference.Value;
+					this.txtAbdominalCircumference.DoubleValue = this.dataRow.AbdominalCircumference.Value;
 				} else {
 					this.txtAbdominalCircumference.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.BiparietalDiameter.HasValue) {
-					this.txtBiparietalDiameter.DoubleValue = (double)this.dataRow.BiparietalDiameter.Value;
+					this.txtBiparietalDiameter.DoubleValue = this.dataRow.BiparietalDiameter.Value;
 				} else {
 					this.txtBiparietalDiameter.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.FemurLength.HasValue) {
-					this.txtFemurLength.DoubleValue = (double)this.dataRow.FemurLength.Value;
+					this.txtFemurLength.DoubleValue = this.dataRow.FemurLength.Value;
 				} else {
 					this.txtFemurLength.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.OccipitofrontalDiameter.HasValue) {
-					this.txtOccipitofrontalCircumference.DoubleValue = (double)this.dataRow.OccipitofrontalDiameter.Value;
+					this.txtOccipitofrontalCircumference.DoubleValue = this.dataRow.OccipitofrontalDiameter.Value;
 				} else {
 					this.txtOccipitofrontalCircumference.StringValue = string.Empty;
 				}
 			}else if (AppDelegate.APPLICATION_TYPE == ApplicationType.Preterm) {
 				if (this.dataRow.Length.HasValue) {
-					this.txtLength.DoubleValue = (double)this.dataRow.Length.Value;
+					this.txtLength.DoubleValue = this.dataRow.Length.Value;
 				} else {
 					this.txtLength.StringValue = string.Empty;
 				}
 
 				if (this.dataRow.Weight.HasValue) {
-					this.txtWeight.DoubleValue = (double)this.dataRow.Weight.Value;
+					this.txtWeight.DoubleValue = this.dataRow.Weight.Value;
 				} else {
 					this.txtWeight.StringValue = string.Empty;
 				}
@@ -250,7 +247,7 @@ namespace Dravelio
 		{
 			int index = (int)this.mCellTableViewIndex;
 
-			this.dataRow.HeadCircumference = (double)this.txtHeadCircumference.DoubleValue;
+			this.dataRow.HeadCircumference = this.txtHeadCircumference.DoubleValue;
 
 			int day = 0;
 			// If parsing fails, day and week fall back to 0.
@@ -266,13 +263,13 @@ namespace Dravelio
 
 			// Every measurement is read back in both modes, so fields that are hidden or unused in
 			// a mode still write their current value into the row.
-			this.dataRow.AbdominalCircumference = (double)txtAbdominalCircumference.DoubleValue;
-			this.dataRow.BiparietalDiameter = (double)this.txtBiparietalDiameter.DoubleValue;
-			this.dataRow.FemurLength = (double)this.txtFemurLength.DoubleValue;
-			this.dataRow.OccipitofrontalDiameter = (double)this.txtOccipitofrontalCircumference.DoubleValue;
+			this.dataRow.AbdominalCircumference = txtAbdominalCircumference.DoubleValue;
+			this.dataRow.BiparietalDiameter = this.txtBiparietalDiameter.DoubleValue;
+			this.dataRow.FemurLength = this.txtFemurLength.DoubleValue;
+			this.dataRow.OccipitofrontalDiameter = this.txtOccipitofrontalCircumference.DoubleValue;
 
-			this.dataRow.Length = (double)txtLength.DoubleValue;
-			this.dataRow.Weight = (double)this.txtWeight.DoubleValue;
+			this.dataRow.Length = txtLength.DoubleValue;
+			this.dataRow.Weight = this.txtWeight.DoubleValue;
 
 
 			this.mMeasuresInputViewController.DataChangedForRow (index, this.dataRow);

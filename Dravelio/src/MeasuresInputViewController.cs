@@ -271,7 +271,7 @@ namespace Dravelio
 		public virtual nint GetRowCount(NSTableView tableView)
 		{
 			int rows = this.measurements != null ? this.measurements.Count : 0;
-			return (nint)rows;
+			return rows;
 		}
 
 		[Export("selectionShouldChangeInTableView:")]

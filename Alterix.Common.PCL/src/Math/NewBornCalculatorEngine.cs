@@ -76,7 +76,7 @@ namespace Alterix.Common.PCL.Math
 
             // ga * 7 converts weeks to days for the key. Written with 15 significant digits, so
             // that a whole day such as (232 / 7.0) * 7 reads "232", as the stored key does.
-            var key = string.Format($"{prefix}{suffix}{ga * 7:G15}");
+            var key = $"{prefix}{suffix}{ga * 7:G15}";
             if (!_parameters.ContainsKey(key))
             {
                 // An unset gender or a day without a stored parameter row has no standard.
