@@ -21,12 +21,12 @@ namespace Alterix.Common.PCL.Services
         public virtual IList<LanguageModel> GetLanguageList()
         {
             // Ids follow list order starting at 1: English 1, Portuguese 2, Spanish 3.
-            var rand = 1;
+            var id = 1;
             var languages = new List<LanguageModel>();
             // English is the only entry marked active.
-            languages.Add(new LanguageModel { Id = rand++, Name = "English", Culture = "en-US", IsActive = true, Code = "en" });
-            languages.Add(new LanguageModel { Id = rand++, Name = "Português", Culture = "pt-BR", Code = "pt" });
-            languages.Add(new LanguageModel { Id = rand++, Name = "Español", Culture = "es-ES", Code = "es" });
+            languages.Add(new LanguageModel { Id = id++, Name = "English", Culture = "en-US", IsActive = true, Code = "en" });
+            languages.Add(new LanguageModel { Id = id++, Name = "Português", Culture = "pt-BR", Code = "pt" });
+            languages.Add(new LanguageModel { Id = id++, Name = "Español", Culture = "es-ES", Code = "es" });
 
             return languages;
         }
